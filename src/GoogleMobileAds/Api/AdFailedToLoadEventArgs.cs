@@ -1,0 +1,15 @@
+using System;
+
+namespace GoogleMobileAds.Api
+{
+
+    /// <summary>
+    /// Event data for an ad that failed to load. Message holds the text describing the failure.
+    /// </summary>
+    public class AdFailedToLoadEventArgs : EventArgs
+    {
+        public  AdFailedToLoadEventArgs()
+        {  }
+        public string Message { get; set;}
+    }
+}

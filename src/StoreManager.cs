@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class StoreManager : MonoBehaviour
+{
+	public StoreManager()
+	{
+	}
+
+	void Start()
+	{
+	}
+
+	void Update()
+	{
+	}
+}
