@@ -31,7 +31,7 @@ public class BrainChargePowerup : Powerup
 		player.zombie.originalColor = player.zombie.GetColor();
 		player.zombie.SetColor(chargedColor);
 		
-		player.roundStats[GameMode.Stat.POWERUP_CHARGE]++;
+		player.roundStats[GameMode.Stat.BRAIN_CHARGES_EATEN]++;
 	}
 	
 	public override void DoUpdate (float deltaTime)

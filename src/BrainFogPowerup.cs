@@ -25,7 +25,7 @@ public class BrainFogPowerup : Powerup
 
 	private void FogZombies(Player player)
 	{
-		player.roundStats[GameMode.Stat.POWERUP_FOG]++;
+		player.roundStats[GameMode.Stat.BRAIN_FOGS_EATEN]++;
 		
 		// Players are found by tag, so only active objects tagged "Player" are fogged.
 		GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
@@ -41,12 +41,11 @@ public class BrainFogPowerup : Powerup
 				pl.zombie.originalColor = pl.zombie.GetColor();
 				pl.zombie.SetColor(foggedColor);
 				
-				pl.roundStats[GameMode.Stat.FOGGED_BY_OTHERS]++;
+				pl.roundStats[GameMode.Stat.BRAIN_FOGS_SUFFERED]++;
 				
-				// The text is placed at the collecting player's zombie and is shown once per
-				// fogged player.
+				// The text shows over each fogged zombie.
 				FloatingText
-					.ShowText("Brain Fog", player.zombie.transform.position, foggedColor, 5.0f);
+					.ShowText("Brain Fog", pl.zombie.transform.position, foggedColor, 5.0f);
 			}
 		}
 	}

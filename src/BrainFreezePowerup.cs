@@ -13,7 +13,7 @@ public class BrainFreezePowerup : Powerup
 	
 	protected override void ApplyPowerup (Player player)
 	{
-		player.roundStats[GameMode.Stat.POWERUP_FREEZE]++;
+		player.roundStats[GameMode.Stat.BRAIN_FREEZES_EATEN]++;
 		
 		FloatingText
 			.ShowText("Brain Freeze!", player.zombie.transform.position, frozenColor, 5.0f);

@@ -17,11 +17,11 @@ public class BrainMeltPowerup : Powerup
 	protected override void ApplyPowerup (Player player)
 	{
 		powerupOwner = player;
-		// The multiplier stays in force until ExtinguishBrain resets it to 1.
+		// The multiplier stays in force until ExtinguishBrains resets it to 1.
 		powerupOwner.scoreMultiplier = scoreMultiplier;
 		powerupOwner.zombie.SetColor(burnColor);
 		
-		player.roundStats[GameMode.Stat.POWERUP_BURN]++;
+		player.roundStats[GameMode.Stat.BRAIN_MELTS_EATEN]++;
 		
 		FloatingText
 			.ShowText("Brain Melt!", player.zombie.transform.position, burnColor, 5.0f);
@@ -56,14 +56,12 @@ public class BrainMeltPowerup : Powerup
 	{
 		tk2dSprite s = b.GetComponent<tk2dSprite>();
 		s.color = Color.white;
-		// Resetting the multiplier here means it only returns to 1 if at least one brain is left
-		// when the timer ends.
-		powerupOwner.scoreMultiplier = 1;
 	}
 	
 	private void ExtinguishBrains()
 	{
 		spawner.powerupInPlay = false;
+		powerupOwner.scoreMultiplier = 1;
 		// Restores originalColor without storing it at pickup, so the colour used is whatever was
 		// stored last.
 		powerupOwner.zombie.SetColor(powerupOwner.zombie.originalColor);

@@ -44,7 +44,7 @@ public class ExplosiveBrainPowerup : Powerup
 	private void StunZombie(Player player)
 	{
 		stunnedPlayer = player;
-		stunnedPlayer.roundStats[GameMode.Stat.POWERUP_EXPLOSION]++;
+		stunnedPlayer.roundStats[GameMode.Stat.EXPLOSIVE_BRAINS_EATEN]++;
 		
 		stunnedEffect = Instantiate(stunnedEffectPrefab) as GameObject;
 		stunnedEffect.transform.parent = stunnedPlayer.zombie.transform;

@@ -160,7 +160,7 @@ public class GameMode {
         // Give all the round winners a win for the game toal and a win for the round
         foreach (HHZ.Player player in players) {
             player.gameStats[Stat.ROUNDS_WON] += 1;
-            player.gameStats[Stat.ROUND_WINNER] = 1;
+            player.roundStats[Stat.ROUND_WINNER] = 1;
         }
 
         return players;

@@ -138,9 +138,9 @@ public class HHZSocialManager : SocialManager {
                     instance.UnlockAchievement(AchievementId.BRAIN_FREEZE);
                 }
 
-                // GAME_WINNER is read from round stats here; ProcessEndOfRound writes its win
-                // flags only to game stats.
-                if ((localPlayer.roundStats[GameMode.Stat.GAME_WINNER] == 1) &&
+                // ProcessEndOfRound flags the round's winners with ROUND_WINNER in their round
+                // stats, so this runs after it.
+                if ((localPlayer.roundStats[GameMode.Stat.ROUND_WINNER] == 1) &&
                     (localPlayer.roundStats[GameMode.Stat.BRAIN_FOGS_SUFFERED] > 0)) {
                     instance.UnlockAchievement(AchievementId.ZOMBIE_CHILL);
                 }

@@ -61,6 +61,7 @@ public class HHZStoreManager : MonoBehaviour {
 		StoreEvents.OnRestoreTransactionsFinished += onRestoreTransactionsFinished;
 		StoreEvents.OnIabServiceStarted += onIabServiceStarted;
 		StoreEvents.OnIabServiceStopped += onIabServiceStopped;
+		StoreEvents.OnMarketItemsRefreshFinished += onMarketItemRefreshFinished;
 
 		SoomlaStore.Initialize(new HHZStoreAssets());
 	}
@@ -106,9 +107,6 @@ public class HHZStoreManager : MonoBehaviour {
         }
     }
 
-    /// <summary>
-    /// Not subscribed in Start, so it runs only if attached somewhere else.
-    /// </summary>
     private void onMarketItemRefreshFinished(List<MarketItem> marketItems) {
 		Debug.Log("HHZStoreManager.onMarketItemRefreshFinished - " );
 		// market items that were loaded from Google Play

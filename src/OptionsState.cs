@@ -44,4 +44,8 @@ public class OptionsState : CyraRix.BaseGameState {
         // A sample sound plays on every change, so the new effects volume can be heard.
         CyraRix.Globals.audioManager.PlaySFX(sfxTestSound);
 	}
+
+	public void OpenMenu() {
+		CyraRix.Globals.stateManager.TransitionToState(typeof(MainMenuState), null);
+	}
 }

@@ -28,14 +28,15 @@ public class PauseGameState : CyraRix.BaseGameState {
 	}
 
 	/// <summary>
-	/// Brains and players are cleared here because PlayGameState's Exit skips that cleanup when it
-	/// leaves for a pause.
+	/// Brains, players and PlayGameState's paused flag are cleared here because PlayGameState's Exit
+	/// skips that cleanup when it leaves for a pause.
 	/// </summary>
 	public void OnQuitGame() {
+        ((PlayGameState)CyraRix.Globals.stateManager.GetState(typeof(PlayGameState))).statePaused = false;
         HHZGameManager.instance.spawner.ClearBrains();
         HHZGameManager.instance.gameBoard.SetActive(false);
 
-		for (int i = 0; i < HHZGameManager.MAX_PLAYERS; ++i) {
+		for (int i = 0; i < HHZGameManager.NUM_PLAYERS; ++i) {
 			HHZGameManager.instance.players[i].Reset();
 		}
 

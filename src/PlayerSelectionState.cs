@@ -29,20 +29,21 @@ public class PlayerSelectionState : CyraRix.BaseGameState {
 		CyraRix.Globals.screenManager.TransitionToScreen(screen);
 		
 		// When signed out, any seat tied to the account falls back to a plain player. When signed
-		// in with no such seat, every plain player seat becomes an account seat, not just one.
+		// in with no such seat, the first plain player seat becomes the account seat.
 		if (!CyraRix.Globals.social.IsAuthenticated) {
 			// Give player the default controller
-			for (int i = 0; i < HHZGameManager.MAX_PLAYERS; ++i) {
+			for (int i = 0; i < HHZGameManager.NUM_PLAYERS; ++i) {
 				HHZ.Player p = HHZGameManager.instance.players[i];
 				if (p.controlledBy == HHZ.Player.ControllerType.LocalPlayer) {
 					p.controlledBy = HHZ.Player.ControllerType.Player;
 				}
 			}
 		} else if (HHZ.Player.GetLocalPlayer() == null) {
-			for (int i = 0; i < HHZGameManager.MAX_PLAYERS; ++i) {
+			for (int i = 0; i < HHZGameManager.NUM_PLAYERS; ++i) {
 				HHZ.Player p = HHZGameManager.instance.players[i];
 				if (p.controlledBy == HHZ.Player.ControllerType.Player) {
 					p.controlledBy = HHZ.Player.ControllerType.LocalPlayer;
+					break;
 				}
 			}
 		}
@@ -93,6 +94,22 @@ public class PlayerSelectionState : CyraRix.BaseGameState {
 		screen.UpdateRounds(num);
 	}
 	
+	/// <summary>
+	/// Switches seat 1 to 4 between CPU and a human player, who takes the signed-in account when no
+	/// seat has it.
+	/// </summary>
+	public void TogglePlayer(int seat) {
+		HHZ.Player p = HHZGameManager.instance.players[seat - 1];
+		if (p.controlledBy != HHZ.Player.ControllerType.CPU) {
+			p.controlledBy = HHZ.Player.ControllerType.CPU;
+		} else if (CyraRix.Globals.social.IsAuthenticated && HHZ.Player.GetLocalPlayer() == null) {
+			p.controlledBy = HHZ.Player.ControllerType.LocalPlayer;
+		} else {
+			p.controlledBy = HHZ.Player.ControllerType.Player;
+		}
+		UpdateControllerText();
+	}
+
 	public void UpdateControllerText() {
         // The toggle sound plays on every call, including the refresh when the screen opens.
         CyraRix.Globals.audioManager.PlaySFX(togglePlayerSound);

@@ -17,16 +17,16 @@ public class RoundOverState : CyraRix.BaseGameState {
 		// The interstitial is prepared on entry so it can load before Continue or Replay shows it.
 		CyraRix.Globals.adManager.PrepInterstitialAd();
  
-		// This runs before the players are reset below.
-		HHZSocialManager.instance.AwardAchievementsForRound();
-
-		for (int i = 0; i < HHZGameManager.MAX_PLAYERS; ++i) {
+		for (int i = 0; i < HHZGameManager.NUM_PLAYERS; ++i) {
 			HHZ.Player player = HHZGameManager.instance.players[i];
 			player.Reset();
 		}
 
 		// Before moving to the next round, get the players that won and store their win count
 		IList<HHZ.Player> winners = HHZGameManager.instance.gameMode.ProcessEndOfRound();
+
+		// Checked once the round's winners carry their ROUND_WINNER flag.
+		HHZSocialManager.instance.AwardAchievementsForRound();
 
 		// Classic games only end when the round count comes to an end, so adjust the menu accordingly
 		if (HHZGameManager.instance.gameMode.gameType == GameMode.GameType.Classic) {
@@ -55,8 +55,8 @@ public class RoundOverState : CyraRix.BaseGameState {
 	private void HandleSingleRoundGame(IList<HHZ.Player> winners) {
 		HHZ.Player p = HHZ.Player.GetLocalPlayer();
 		// A game counts as solo only when every other seat is CPU and one seat is tied to the
-		// signed-in account, for example three CPUs when MAX_PLAYERS is 4.
-		if (HHZ.Player.GetNumCPUPlayers() == (HHZGameManager.MAX_PLAYERS-1)
+		// signed-in account, for example three CPUs when NUM_PLAYERS is 4.
+		if (HHZ.Player.GetNumCPUPlayers() == (HHZGameManager.NUM_PLAYERS-1)
 		    && p != null) {
 			// Winning a solo-game, p == Player 1
                 if (HHZGameManager.instance.gameMode.gameType == GameMode.GameType.QuickPlay)

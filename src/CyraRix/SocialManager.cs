@@ -64,9 +64,8 @@ namespace CyraRix
 			numberOfUnlockedAchievements = 0;
 
 			Social.LoadAchievements(achievements => {
-				// Counts every returned achievement, including incomplete ones, not only
-				// completed.
-				numberOfUnlockedAchievements = achievements.Length ;
+				// Counts only the completed achievements among those returned.
+				numberOfUnlockedAchievements = Array.FindAll(achievements, a => a.completed).Length ;
 				if (achievements.Length > 0) {
 					Debug.Log ("Got " + achievements.Length + " achievement instances");
 					string myAchievements = "My achievements:\n";
