@@ -51,13 +51,12 @@ public static class Program
 		}
 		else if (words[0] == "chomp" && number >= 1 && number <= HHZGameManager.NUM_PLAYERS)
 			HHZGameManager.instance.players[(int)number - 1].zombie.Chomp();
-		else if (words[0] == "music" || words[0] == "sfx")
+		else if ((words[0] == "music" || words[0] == "sfx") && Globals.stateManager.currentState is OptionsState)
 		{
-			OptionsScreen options = ((OptionsState)Globals.stateManager.GetState(typeof(OptionsState))).screen;
+			OptionsScreen options = ((OptionsState)Globals.stateManager.currentState).screen;
 			tk2dUIScrollbar slider = words[0] == "music" ? options.musicSlider : options.sfxSlider;
-			if (Globals.stateManager.currentState is OptionsState)
-				slider.Value = Math.Min(1, Math.Max(0, number));
-			problem = Press(words[0] == "music" ? "OnMusicSliderChange" : "OnSFXSliderChange", slider);
+			slider.Value = Math.Min(1, Math.Max(0, number));
+			Press(words[0] == "music" ? "OnMusicSliderChange" : "OnSFXSliderChange", slider);
 		}
 		else if (!Array.Exists(Globals.screenManager.CurrentScreen.GetComponentsInChildren<tk2dTextMesh>(), t => t.name == string.Join(" ", words)))
 			problem = "no button " + string.Join(" ", words) + " here";

@@ -7,6 +7,16 @@ using Id = HHZSocialManager.AchievementId;
 
 public class RoundOverTests : GameTest
 {
+	void ContinueToTheMenuReportingHuskyZombie()
+	{
+		Assert.False(Reported(Id.HUSKY_ZOMBIE));
+		Do("Continue");
+		Assert.Contains("[Chartboost] interstitial shown", log.ToString());
+		Assert.IsType<MainMenuState>(Current);
+		Assert.False(HHZGameManager.instance.gameBoard.activeSelf);
+		Assert.True(Reported(Id.HUSKY_ZOMBIE));
+	}
+
 	[Fact]
 	public void TheWinnerIsShownAndTheRoundIsReportedForTheSignedInPlayer()
 	{
@@ -44,12 +54,7 @@ public class RoundOverTests : GameTest
 		PlayerData.SetInt(PlayerData.Keys.TOTAL_BRAINS_EATEN, 5000);
 		StartRound("QuickPlayGame");
 		EndRound(1, 0, 0, 0);
-		Assert.False(Reported(Id.HUSKY_ZOMBIE));
-		Do("Continue");
-		Assert.Contains("[Chartboost] interstitial shown", log.ToString());
-		Assert.IsType<MainMenuState>(Current);
-		Assert.False(HHZGameManager.instance.gameBoard.activeSelf);
-		Assert.True(Reported(Id.HUSKY_ZOMBIE));
+		ContinueToTheMenuReportingHuskyZombie();
 	}
 
 	[Fact]
@@ -93,13 +98,7 @@ public class RoundOverTests : GameTest
 		Assert.Equal(Color.blue, Globals.screenManager.CurrentScreen.GetComponentsInChildren<GameRankingLine>()[3].playerName.color);
 		Assert.Equal(1, PlayerData.GetInt(PlayerData.Keys.TOTAL_SOLO_CLASSICS_WON, 0));
 		PlayerData.SetInt(PlayerData.Keys.TOTAL_BRAINS_EATEN, 5001);
-		Assert.False(Reported(Id.HUSKY_ZOMBIE));
-
-		Do("Continue");
-		Assert.Contains("[Chartboost] interstitial shown", log.ToString());
-		Assert.IsType<MainMenuState>(Current);
-		Assert.False(HHZGameManager.instance.gameBoard.activeSelf);
-		Assert.True(Reported(Id.HUSKY_ZOMBIE));
+		ContinueToTheMenuReportingHuskyZombie();
 	}
 
 	[Fact]
