@@ -157,8 +157,8 @@ public class BrainSpawner : MonoBehaviour {
 		
 		activeBrains =0;
 		
-		// Every Mover under the spawner is destroyed, both brains and power-ups.
-		Mover[] movers = GetComponentsInChildren<Mover>();
+		// Every Mover under the spawner is destroyed, both brains and power-ups, inactive ones too.
+		Mover[] movers = GetComponentsInChildren<Mover>(true);
 		foreach(Mover go in movers)
 		{
 			Destroy(go.gameObject);

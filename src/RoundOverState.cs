@@ -57,7 +57,7 @@ public class RoundOverState : CyraRix.BaseGameState {
 		// A game counts as solo only when every other seat is CPU and one seat is tied to the
 		// signed-in account, for example three CPUs when NUM_PLAYERS is 4.
 		if (HHZ.Player.GetNumCPUPlayers() == (HHZGameManager.NUM_PLAYERS-1)
-		    && p != null) {
+		    && p != null && winners.Contains(p)) {
 			// Winning a solo-game, p == Player 1
                 if (HHZGameManager.instance.gameMode.gameType == GameMode.GameType.QuickPlay)
                 {

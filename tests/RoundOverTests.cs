@@ -45,7 +45,7 @@ public class RoundOverTests : GameTest
 		Assert.Contains("CPU 3", Text("tieWinners"));
 		Assert.DoesNotContain("LOCAL ZOMBIE", Text("tieWinners"));
 		Assert.Equal("BRAINS EATEN: 5", Text("winnerScore"));
-		Assert.Equal(1, PlayerData.GetInt(PlayerData.Keys.TOTAL_SOLO_ZOMBIEAPOCALYPSES_WON, 0));
+		Assert.Equal(0, PlayerData.GetInt(PlayerData.Keys.TOTAL_SOLO_ZOMBIEAPOCALYPSES_WON, 0));
 	}
 
 	[Fact]

@@ -99,14 +99,17 @@ namespace CyraRix
 			{
 				roundsSinceLastInterstitialAd--;
 				if (roundsSinceLastInterstitialAd <= 0) {
+					roundsSinceLastInterstitialAd = roundsBetweenInterstitialAds;
 
 					#if UNITY_ANDROID
 					// CHARTBOOST
 					interstitialCallbackFn = callbackFn;
-					roundsSinceLastInterstitialAd = roundsBetweenInterstitialAds;
 
 					Debug.Log ("AdManager - Showing Interstitial Ad");
 					Chartboost.showInterstitial (CBLocation.Default);
+					#else
+					if (callbackFn != null)
+						callbackFn ();
 					#endif
 
 				} else {

@@ -107,24 +107,24 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// This object and its children, skipping inactive ones.
+		/// This object and its children, skipping inactive ones unless includeInactive.
 		/// </summary>
-		public T[] GetComponentsInChildren<T>() where T : Component
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component
 		{
 			List<T> found = new List<T>();
-			Collect(found);
+			Collect(found, includeInactive);
 			return found.ToArray();
 		}
 
-		void Collect<T>(List<T> found) where T : Component
+		void Collect<T>(List<T> found, bool includeInactive) where T : Component
 		{
-			if (!activeInHierarchy)
+			if (!includeInactive && !activeInHierarchy)
 				return;
 			foreach (Component c in components)
 				if (c is T)
 					found.Add((T)c);
 			foreach (Transform child in transform.children)
-				child.gameObject.Collect(found);
+				child.gameObject.Collect(found, includeInactive);
 		}
 
 		public static GameObject[] FindGameObjectsWithTag(string tag)
@@ -154,9 +154,9 @@ namespace UnityEngine
 			return gameObject.GetComponent<T>();
 		}
 
-		public T[] GetComponentsInChildren<T>() where T : Component
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component
 		{
-			return gameObject.GetComponentsInChildren<T>();
+			return gameObject.GetComponentsInChildren<T>(includeInactive);
 		}
 
 		public T GetComponentInParent<T>() where T : Component
