@@ -115,7 +115,7 @@ public class HHZSocialManager : SocialManager {
         /// for the local player.
         public void AwardAchievementsForRound() {
             // Returns without doing anything when there is no local player.
-            Player localPlayer = Player.GetLocalPlayer() as Player;
+            Player localPlayer = Player.GetLocalPlayer();
             if (localPlayer) {
                 int bonus = localPlayer.roundStats[GameMode.Stat.BRAINS_EATEN];
                 
@@ -161,7 +161,7 @@ public class HHZSocialManager : SocialManager {
         /// for the local player.
         public void AwardAchievementsForGame() {
             // Unlike the round method, this tests for null explicitly.
-            Player localPlayer = Player.GetLocalPlayer() as Player;
+            Player localPlayer = Player.GetLocalPlayer();
             if (localPlayer == null) {
                 return;
             }

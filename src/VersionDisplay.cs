@@ -13,7 +13,7 @@ public class VersionDisplay : MonoBehaviour {
 						versionText = versionLabel.text;
 				} 
 
-		tk2dTextMesh textMesh = this.GetComponent<tk2dTextMesh> () as tk2dTextMesh;
+		tk2dTextMesh textMesh = this.GetComponent<tk2dTextMesh> ();
 		textMesh.text = versionText;
 	}
 }
