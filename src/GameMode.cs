@@ -54,8 +54,7 @@ public class GameMode {
         /// </summary>
         public void AddFrom(PlayerStats source) {
             for (int i=0; i<(int)Stat.NUM_STATS; ++i) {
-                int val = source.stats[i];
-                stats[i] += val;
+                stats[i] += source.stats[i];
             }
         }
     }

@@ -25,12 +25,12 @@ public class MenuButton : MonoBehaviour {
         Debug.Log("-- Showing MenuButton: " + name);
         // Starts from the parent origin and bounces out to the layout position.
         gameObject.transform.localPosition = Vector3.zero;
-        Tweener t = HOTween.To(gameObject.transform, speed, "localPosition", finalPos, false, EaseType.EaseOutBounce, 0.0f);
+        HOTween.To(gameObject.transform, speed, "localPosition", finalPos, false, EaseType.EaseOutBounce, 0.0f);
 
 
         textMesh.transform.localScale = Vector3.zero;
         // The text starts growing halfway through the move, e.g. 0.25 s in with speed 0.5.
-        Tweener tt = HOTween.To(textMesh.transform, textSpeed, "localScale", finalTextScale, false, EaseType.EaseOutBounce, speed * 0.5f);
+        HOTween.To(textMesh.transform, textSpeed, "localScale", finalTextScale, false, EaseType.EaseOutBounce, speed * 0.5f);
     }
 
     public void HideButton() {
@@ -38,9 +38,9 @@ public class MenuButton : MonoBehaviour {
         // Reverses ShowButton: the text shrinks at once and the button moves back to the origin
         // after half of speed.
         gameObject.transform.localPosition = finalPos;
-        Tweener t = HOTween.To(gameObject.transform, speed, "localPosition", Vector3.zero, false, EaseType.EaseInBounce, speed * 0.5f);
+        HOTween.To(gameObject.transform, speed, "localPosition", Vector3.zero, false, EaseType.EaseInBounce, speed * 0.5f);
 
         textMesh.transform.localScale = finalTextScale;
-        Tweener tt = HOTween.To(textMesh.transform, textSpeed, "localScale", Vector3.zero, false, EaseType.EaseInBounce, 0.0f);
+        HOTween.To(textMesh.transform, textSpeed, "localScale", Vector3.zero, false, EaseType.EaseInBounce, 0.0f);
     }
 }
