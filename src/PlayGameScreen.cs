@@ -23,7 +23,7 @@ public class PlayGameScreen : BaseScreen
 		
 		// Assumes exactly four players: playerScoreMesh, playerNameMesh and the manager's players
 		// list each need at least four entries.
-		for(int i=0; i<4; ++i)
+		for(int i=0; i<HHZGameManager.NUM_PLAYERS; ++i)
 		{
 			playerScoreMesh[i].text = string.Format("BRAINS: {0}", 0);
 			tk2dTextMesh t = playerNameMesh[i];
@@ -56,7 +56,7 @@ public class PlayGameScreen : BaseScreen
 		// at their last values otherwise.
 		if(Globals.stateManager.IsCurrentState( typeof(PlayGameState) ))
 		{
-			for(int i=0; i<4; ++i)
+			for(int i=0; i<HHZGameManager.NUM_PLAYERS; ++i)
 			{
 				playerScoreMesh[i].text = string.Format("BRAINS: {0}", HHZGameManager.instance.players[i].roundStats[GameMode.Stat.BRAINS_EATEN]);
 			}		
