@@ -65,33 +65,33 @@ public class PlayerSelectionState : CyraRix.BaseGameState {
 	
 
 	public void IncreaseRoundCount() {
-		int num = HHZGameManager.instance.gameMode.roundsInGame;
+		int rounds = HHZGameManager.instance.gameMode.roundsInGame;
 		
 		// Going past the maximum wraps to the minimum, so 7 + 2 = 9 becomes 3.
-		num += 2;
+		rounds += 2;
 		// Adjust to not allow for an even number of games to be played
-		if (num > maxRoundsInClassicGame) {
-			num = minRoundsInClassicGame;
+		if (rounds > maxRoundsInClassicGame) {
+			rounds = minRoundsInClassicGame;
 		}
 		
-		HHZGameManager.instance.gameMode.roundsInGame = num;
+		HHZGameManager.instance.gameMode.roundsInGame = rounds;
 		
-		screen.UpdateRounds(num);
+		screen.UpdateRounds(rounds);
 	}
 	
 	public void DecreaseRoundCount() {
-		int num = HHZGameManager.instance.gameMode.roundsInGame;
+		int rounds = HHZGameManager.instance.gameMode.roundsInGame;
 
 		// Going below the minimum wraps to the maximum, so 3 - 2 = 1 becomes 7.
-		num -= 2;
+		rounds -= 2;
 		// Adjust to not allow for an even number of games to be played
-		if (num < minRoundsInClassicGame) {
-			num = maxRoundsInClassicGame;
+		if (rounds < minRoundsInClassicGame) {
+			rounds = maxRoundsInClassicGame;
 		}
 		
-		HHZGameManager.instance.gameMode.roundsInGame = num;
+		HHZGameManager.instance.gameMode.roundsInGame = rounds;
 		
-		screen.UpdateRounds(num);
+		screen.UpdateRounds(rounds);
 	}
 	
 	/// <summary>

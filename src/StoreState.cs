@@ -21,26 +21,26 @@ public class StoreState : CyraRix.BaseGameState {
         Debug.Log("StoreState.Enter() - Updating store item");
         // The lookup gives null when the item is missing or is not a VirtualGood. The screen then
         // keeps its default text.
-        var vg1 = StoreInfo.GetItemByItemId(HHZStoreAssets.NO_ADS_LTVG.ItemId) as VirtualGood;
+        var good = StoreInfo.GetItemByItemId(HHZStoreAssets.NO_ADS_LTVG.ItemId) as VirtualGood;
 
-        if (vg1 != null) {
+        if (good != null) {
             // This cast assumes the item is sold through the market; any other purchase type gives
             // null here.
-            Soomla.Store.MarketItem mi = (vg1.PurchaseType as PurchaseWithMarket).MarketItem;
-            string description = vg1.Description;
+            Soomla.Store.MarketItem mi = (good.PurchaseType as PurchaseWithMarket).MarketItem;
+            string description = good.Description;
             // Non-empty market text takes the place of the local name and description.
             if (mi.MarketDescription.Length > 0) {
                 description = mi.MarketDescription;
             }
 
-            string text = vg1.Name;
+            string title = good.Name;
             if (mi.MarketTitle.Length > 0) {
-                text = mi.MarketTitle;
+                title = mi.MarketTitle;
             }
 	
             // The price shows two decimals and no currency symbol, so a price of .99 shows as
             // 0.99.
-            storeScreen.marketTitle.text = string.Format("{0} ({1})", text, mi.Price.ToString("0.00"));
+            storeScreen.marketTitle.text = string.Format("{0} ({1})", title, mi.Price.ToString("0.00"));
             storeScreen.marketDesc.text = description;
             Debug.Log("StoreState.Enter() - UPDATED Item text and description: " + mi.toJSONObject().ToString());
         } else {
